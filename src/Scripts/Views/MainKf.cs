@@ -1,5 +1,6 @@
 using System;
 using org.ElvoMex.Core.Path;
+using org.ElvoMex.Core.Settings;
 using org.ElvoMex.Core.Translation;
 using org.ElvoMex.Tools.Anims.AnimCore;
 using RocketGame.Tools;

@@ -349,9 +349,9 @@ namespace ZalmeNo.Internal.Proto.Stellar {
   /// Enum PEventJackpotType
   /// </summary>
   public enum PEventJackpotType {
-    [pbr::OriginalName("P_EVENT_JACKPOT_TYPE_DEFAULT")] P_EVENT_JACKPOT_TYPE_DEFAULT = 0,
-    [pbr::OriginalName("P_EVENT_JACKPOT_TYPE_GLOBAL")] P_EVENT_JACKPOT_TYPE_GLOBAL = 1,
-    [pbr::OriginalName("P_EVENT_JACKPOT_TYPE_REMOTE")] P_EVENT_JACKPOT_TYPE_REMOTE = 2,
+    [pbr::OriginalName("P_EVENT_JACKPOT_TYPE_DEFAULT")] Default = 0,
+    [pbr::OriginalName("P_EVENT_JACKPOT_TYPE_GLOBAL")] Global = 1,
+    [pbr::OriginalName("P_EVENT_JACKPOT_TYPE_REMOTE")] Remote = 2,
   }
 
   #endregion

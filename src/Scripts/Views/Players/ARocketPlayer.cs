@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using org.ElvoMex.Core;
 using org.ElvoMex.Core.Path;
+using org.ElvoMex.Core.Settings;
 using org.ElvoMex.Core.Translation;
 using org.ElvoMex.Tools;
 using org.ElvoMex.Tools.Anims.AnimCore;

@@ -7,8 +7,6 @@ using org.ElvoMex.Tools.Anims.AnimCore;
 using RocketGame.Tools;
 using SolreTec;
 using SolreTec.Common.Device;
-using SolreTec.Common.Device.Player;
-using SolreTec.Common.Device.Static;
 using SolreTec.Common.Tools.Indexing;
 using TMPro;
 using UnityEngine;
@@ -37,7 +35,7 @@ namespace RocketGame.UI.Players
 		protected override void BindOnStart()
 		{
 			base.BindOnStart();
-			AutoBind(nameof(OnFormatRefresh), OnBalanceChanged);
+			AutoBind("OnFormatRefresh", OnBalanceChanged);
 			OnBalanceChanged();
 		}
 

@@ -1,4 +1,5 @@
 using org.ElvoMex.Core;
+using org.ElvoMex.Core.Settings;
 using org.ElvoMex.Tools;
 using SolreTec;
 using SolreTec.Common.Tools.Indexing;

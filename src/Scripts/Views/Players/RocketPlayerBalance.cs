@@ -1,11 +1,10 @@
 using System;
 using org.ElvoMex.Core.Utils;
+using org.ElvoMex.Core.Settings;
 using org.ElvoMex.Tools;
 using RocketGame.Tools;
 using SolreTec;
 using SolreTec.Common.Device;
-using SolreTec.Common.Device.Player;
-using SolreTec.Common.Device.Static;
 using SolreTec.Common.Tools.Indexing;
 using UnityEngine;
 

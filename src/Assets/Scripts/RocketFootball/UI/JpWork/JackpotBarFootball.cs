@@ -7,7 +7,7 @@ using org.ElvoMex.Tools.Lists;
 using UnityEngine;
 using SolreTec;
 using org.ElvoMex.Core;
-using org.ElvoMex.Core.Value;
+using org.ElvoMex.Core.Settings;
 using Constants = org.ElvoMex.Tools.Constants;
 
 namespace RocketFootball.UI.Jp

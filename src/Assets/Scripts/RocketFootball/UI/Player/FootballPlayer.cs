@@ -33,7 +33,7 @@ namespace RocketFootball.UI.Player
                         SetState(EPilotPlayerStateType.Win, false);
                         _playerBalance.SetLocalBalanceBlock(true);
                         
-                        tKf.text = Translation.Text.Get("app.values.format.kf",  new TextFormatValue(pilotBet.Kf));
+                        tKf.text = Text.Get("app.values.format.kf",  new TextFormatValue(pilotBet.Kf));
                         
                         tWin.text = GameUtils.GetFormattedValueString(pilotBet.Win, Currency);
                         float timeTextAnim = RocketCfg.GetTimeCounterFromValue(pilotBet.Win);

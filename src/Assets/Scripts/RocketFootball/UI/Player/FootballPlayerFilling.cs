@@ -4,6 +4,7 @@ using RocketGame;
 using RocketGame.Game;
 using org.ElvoMex.Core;
 using org.ElvoMex.Core.Path;
+using org.ElvoMex.Core.Settings;
 using org.ElvoMex.Tools;
 using SolreTec;
 using SolreTec.Common.Tools.Indexing;

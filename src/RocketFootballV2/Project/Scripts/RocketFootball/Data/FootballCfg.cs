@@ -1,5 +1,3 @@
-using RocketFootball.Model.Data;
-using SolreTec.Common.GameComponents.Counter;
 
 namespace RocketFootball.Data
 {

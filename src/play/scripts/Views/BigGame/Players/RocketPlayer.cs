@@ -1,4 +1,5 @@
 using org.ElvoMex.Core.Utils;
+using org.ElvoMex.Core.Settings;
 using RocketGame.Tools;
 using SolreTec;
 using SolreTec.Common.Device;

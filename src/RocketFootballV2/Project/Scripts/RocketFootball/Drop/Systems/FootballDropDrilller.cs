@@ -1,20 +1,16 @@
 using System;
 using System.Collections.Generic;
-using DG.Tweening;
 using org.ElvoMex.Core;
 using org.ElvoMex.Core.Path;
 using org.ElvoMex.Core.Settings;
-using org.ElvoMex.Core.Settings.SettingValues.Type;
 using org.ElvoMex.Core.Utils;
 using org.ElvoMex.Tools;
 using org.ElvoMex.Tools.Anims.AnimCore;
 using RocketFootball.Data;
-using RocketFootball.Model.Data;
 using RocketFootball.ObjectPool;
 using RocketGame.Game;
 using RocketGame.UI.Players;
 using RocketGame.UI.State;
-using SolreTec.Common.DataModelAPI;
 using SolreTec.Common.GameComponents.Colors;
 using SolreTec.Common.GameComponents.GameEvent;
 using ZalmeNo.Internal.Proto.Stellar;
@@ -206,7 +202,7 @@ namespace RocketFootball.Drop
         //OnManDropPlayer metod
         private void OnManDropPlayer(long value, string takeName, string cur, int playerIndex)
         {
-            var manAnchor = Model.Get<Transform>($"P{playerIndex}Anchor");
+            var manAnchor = Model.Get<Transform>($"P{playerIndex}BallAnchor");
             if (!manAnchor)
             {
                 return;

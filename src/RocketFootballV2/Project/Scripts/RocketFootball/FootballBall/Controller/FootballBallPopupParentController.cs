@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DG.Tweening;
 using org.ElvoMex.Core;
 using org.ElvoMex.Core.Path;
 using RocketGame;
 using RocketGame.Game;
-using SolreTec.Common.DataModelAPI;
 using UnityEngine;
 
 namespace RocketFootball.Animations

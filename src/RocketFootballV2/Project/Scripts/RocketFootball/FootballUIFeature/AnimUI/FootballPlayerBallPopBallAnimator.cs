@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DG.Tweening;
 using org.ElvoMex.Core.Path;
 using org.ElvoMex.Core.Settings;
 using org.ElvoMex.Core.Translation;

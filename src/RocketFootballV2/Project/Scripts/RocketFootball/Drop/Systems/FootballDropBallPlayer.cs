@@ -1,0 +1,42 @@
+using org.ElvoMex.Core.Settings;
+using RocketFootball.Data;
+using SolreTec;
+using UnityEngine;
+
+namespace RocketFootball.Drop
+{
+    public class FootballDropBallPlayer : AFootballDrop
+    {
+        [SerializeField] private string _soundOnStart;
+
+        private int _playerIndex;
+
+        public override float MoveTime => FootballCfg.TimeBallFly;
+
+        public void SetPlayerIndex(int playerIndex)
+        {
+            _playerIndex = playerIndex;
+        }
+
+        public void PlayMove()
+        {
+            var anchor = Model.Get<Transform>(_playerIndex.Field("BallAnchor"));
+            if (!anchor)
+            {
+                Destroy(gameObject);
+                return;
+            }
+
+            PlayMoveAnim(anchor, null, null);
+            Path.Action(() => Destroy(gameObject));
+        }
+
+        public void OnStart()
+        {
+            if (!string.IsNullOrEmpty(_soundOnStart))
+            {
+                Model.EventManager.Invoke("OnSoundManagerPlay", _soundOnStart);
+            }
+        }
+    }
+}

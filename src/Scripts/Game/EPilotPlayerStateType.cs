@@ -1,0 +1,13 @@
+namespace RocketGame
+{
+	public enum EPilotPlayerStateType
+	{
+		Empty,
+		Ready,
+		Play,
+		Win,
+		WinInfo,
+		Jp,
+		NewBall
+	}
+}
