@@ -33,7 +33,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) => Console.WriteLine(message);
 	}
 
 	public class Camera : Behaviour
@@ -89,8 +88,6 @@ namespace UnityEngine
 
 		public void SetBool(int id, bool value) => parameterValues[s_names[id]] = value;
 
-		public bool GetBool(int id) => parameterValues.TryGetValue(s_names[id], out var value) && (bool)value;
-
 		public void SetTrigger(int id) => parameterValues[s_names[id]] = "trigger";
 
 		public void AddStateBehaviour(string stateName, StateMachineBehaviour behaviour)
@@ -133,11 +130,11 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
+		private readonly SortedDictionary<string, float> _floats = new SortedDictionary<string, float>();
+
+		public IReadOnlyDictionary<string, float> floats => _floats;
 
 		public void SetFloat(string name, float value) => _floats[name] = value;
-
-		public float GetFloat(string name) => _floats.TryGetValue(name, out var value) ? value : 0f;
 	}
 
 	public class Sprite : Object

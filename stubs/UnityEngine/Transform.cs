@@ -1,10 +1,12 @@
 // Stand-in for the Unity engine (UnityEngine): Transform and RectTransform, a parent/child hierarchy
 // with local and world position, rotation and scale.
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
-	public class Transform : Component
+	public class Transform : Component, IEnumerable
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		private Transform _parent;
@@ -22,6 +24,10 @@ namespace UnityEngine
 		public int childCount => children.Count;
 
 		public Transform GetChild(int index) => children[index];
+
+		public Transform Find(string childName) => children.FirstOrDefault(c => c.name == childName);
+
+		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		public int GetSiblingIndex() => _parent?.children.IndexOf(this) ?? 0;
 
