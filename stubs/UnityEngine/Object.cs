@@ -62,7 +62,7 @@ namespace UnityEngine
 			{
 				foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (field.IsPublic ? field.IsNotSerialized : !field.IsDefined(typeof(SerializeField)))
+					if (field.IsPublic ? field.IsDefined(typeof(NonSerializedAttribute)) : !field.IsDefined(typeof(SerializeField)))
 						continue;
 					field.SetValue(to, CloneValue(field.GetValue(from), map));
 				}
