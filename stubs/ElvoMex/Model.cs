@@ -60,8 +60,6 @@ namespace org.ElvoMex.Core.Settings
 		public void Bind(string name, Action handler) => Add(name, handler);
 		public void Bind<T>(string name, Action<T> handler) => Add(name, handler);
 		public void Bind<T1, T2>(string name, Action<T1, T2> handler) => Add(name, handler);
-		public void Bind<T1, T2, T3>(string name, Action<T1, T2, T3> handler) => Add(name, handler);
-		public void Bind<T1, T2, T3, T4>(string name, Action<T1, T2, T3, T4> handler) => Add(name, handler);
 
 		public void UnBind(string name, Action handler) => Remove(name, handler);
 		public void UnBind<T>(string name, Action<T> handler) => Remove(name, handler);

@@ -27,7 +27,6 @@ namespace Spine
 	public class TrackEntry
 	{
 		public Animation Animation { get; internal set; }
-		public bool Loop { get; internal set; }
 	}
 
 	public class AnimationState
@@ -43,7 +42,7 @@ namespace Spine
 		public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
 		{
 			var animation = _data.FindAnimation(animationName) ?? throw new System.ArgumentException("Animation not found: " + animationName);
-			return _tracks[trackIndex] = new TrackEntry { Animation = animation, Loop = loop };
+			return _tracks[trackIndex] = new TrackEntry { Animation = animation };
 		}
 
 		public TrackEntry GetCurrent(int trackIndex) => _tracks.TryGetValue(trackIndex, out var entry) ? entry : null;

@@ -15,8 +15,6 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object obj) => obj is not null && !obj.destroyed;
 
-		public static T Instantiate<T>(T original) where T : Object => Instantiate(original, (Transform)null);
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
 		{
 			return Instantiate(original, parent, clone =>
@@ -93,8 +91,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			if (obj is Component component)
-				obj = component.gameObject;
 			if (obj is not GameObject gameObject || gameObject.destroyed)
 				return;
 			gameObject.SetActive(false);
@@ -147,9 +143,7 @@ namespace UnityEngine
 				Activate(this);
 		}
 
-		public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
-
-		public Component AddComponent(Type type) => Attach((Component)Activator.CreateInstance(type), true);
+		public T AddComponent<T>() where T : Component, new() => (T)Attach(new T(), true);
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
@@ -221,25 +215,6 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		private bool _enabled = true;
-
-		public bool enabled
-		{
-			get => _enabled;
-			set
-			{
-				_enabled = value;
-				if (this is MonoBehaviour behaviour)
-				{
-					if (value)
-						behaviour.Activate();
-					else
-						behaviour.Deactivate();
-				}
-			}
-		}
-
-		public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
 	}
 
 	public class ScriptableObject : Object
@@ -263,7 +238,7 @@ namespace UnityEngine
 				awoken = true;
 				SendMessage("Awake");
 			}
-			if (enabled && !enabledState && gameObject.activeInHierarchy)
+			if (!enabledState && gameObject.activeInHierarchy)
 			{
 				enabledState = true;
 				SendMessage("OnEnable");
@@ -272,7 +247,7 @@ namespace UnityEngine
 
 		internal void Deactivate()
 		{
-			if (!enabledState || isActiveAndEnabled)
+			if (!enabledState || gameObject.activeInHierarchy)
 				return;
 			enabledState = false;
 			_coroutines.Clear();

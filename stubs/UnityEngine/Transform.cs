@@ -15,21 +15,11 @@ namespace UnityEngine
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
-		public Transform parent
-		{
-			get => _parent;
-			set => SetParent(value);
-		}
-
-		public int childCount => children.Count;
-
-		public Transform GetChild(int index) => children[index];
+		public Transform parent => _parent;
 
 		public Transform Find(string childName) => children.FirstOrDefault(c => c.name == childName);
 
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-
-		public int GetSiblingIndex() => _parent?.children.IndexOf(this) ?? 0;
 
 		public void SetSiblingIndex(int index)
 		{
