@@ -1,6 +1,6 @@
 // Stand-in for the ElvoMex framework's animations (org.ElvoMex.Tools.Anims*): AxAnim runs its progress
-// from 0 to 1 over its time on a path and hands it to SetValues; AxScriptableAnim takes its time from an
-// AnimConfig asset.
+// from 0 to 1 over its time on a path and hands it to SetValues; AxScriptableAnim takes its time and its
+// scale curve from an AnimConfig asset.
 using org.ElvoMex.Core.Path;
 using org.ElvoMex.Tools.Anims.AnimCore;
 using UnityEngine;
@@ -72,6 +72,7 @@ namespace org.ElvoMex.Tools.Anims
 	public class AnimConfig : ScriptableObject
 	{
 		public float TimeAnim = 1f;
+		public AnimationCurve Scale;
 	}
 
 	public class AxScriptableAnim : MonoBehaviourTool
@@ -80,6 +81,13 @@ namespace org.ElvoMex.Tools.Anims
 
 		public float Progress { get; private set; }
 
-		public void Play() => Path = CPath.Create().EasingLinear(cfg.TimeAnim, 0f, 1f, f => Progress = f);
+		public void Play() => Path = CPath.Create().EasingLinear(cfg.TimeAnim, 0f, 1f, SetProgress);
+
+		private void SetProgress(float progress)
+		{
+			Progress = progress;
+			if (cfg.Scale != null)
+				transform.localScale = Vector3.one * cfg.Scale.Evaluate(progress);
+		}
 	}
 }
