@@ -228,7 +228,7 @@ namespace RocketFootball.Example
 						parts.Add($"anim={anim.Progress:0.##}");
 						break;
 					case Animator animator when animator.parameterValues.Count > 0 || animator.currentState != null:
-						parts.Add($"animator {string.Join(" ", animator.parameterValues.Select(p => $"{p.Key}={p.Value}"))} {animator.currentState}".TrimEnd());
+						parts.Add(string.Join(" ", animator.parameterValues.Select(p => $"{p.Key}={p.Value}").Prepend("animator").Append(animator.currentState)).TrimEnd());
 						break;
 					case ParticleSystem particles when particles.isPlaying:
 						parts.Add($"particles={particles.playCount}");
