@@ -121,6 +121,10 @@ namespace RocketFootball.Tests
 			Assert.DoesNotContain("sound", screen.Run("event OnManDropEvent 900 EUR x\nwait 0.1"));
 			screen.Run("state Bet 100\nwait 0.1\nstate Play 100\nwait 0.1\nevent OnManDropEvent 100 EUR x\nwait 0.5");
 			Assert.Equal(new[] { "\"1.00 EUR\"" }, Texts(screen, "BotDrop(Clone)/Value: "));
+
+			// a Bet within the spawn delay stops the delay's path: drops still spawn in the next round
+			screen.Run("event OnManDropEvent 200 EUR x\nwait 0.1\nstate Bet 100\nwait 0.5\nstate Play 100\nwait 0.1");
+			Assert.Contains("sound cup_silver", screen.Run("event OnManDropEvent 300 EUR x"));
 		}
 
 		[Fact]

@@ -299,6 +299,7 @@ namespace RocketFootball.Drop
         {
             _isLoseState = false;
             Path = CPath.Create();
+            _delay = false;
             _queue = new Queue<DropData>();   
         }
         protected override void SetPlayStatus()
