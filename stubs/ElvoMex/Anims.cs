@@ -16,11 +16,6 @@ namespace org.ElvoMex.Tools.Anims.AnimCore
 
 		public bool IsPlaying => Path is { IsPlaying: true };
 
-		public AxAnim()
-		{
-			AddAwake(InitOnce);
-		}
-
 		public void Play()
 		{
 			SetProgress(0f);

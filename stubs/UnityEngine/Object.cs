@@ -43,7 +43,7 @@ namespace UnityEngine
 
 		private static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
 		{
-			var clone = new GameObject(source.name, (RectTransform)source.transform.Clone());
+			var clone = new GameObject(source.name, ((RectTransform)source.transform).Clone());
 			clone.activeSelfValue = source.activeSelf;
 			map[source] = clone;
 			map[source.transform] = clone.transform;
@@ -135,11 +135,17 @@ namespace UnityEngine
 		{
 			if (activeSelfValue == value)
 				return;
-			var was = activeInHierarchy;
+			var wasActive = activeInHierarchy;
 			activeSelfValue = value;
-			if (was && !activeInHierarchy)
+			OnActivationChanged(wasActive);
+		}
+
+		// runs the lifecycle of the subtree when its activeInHierarchy changed
+		internal void OnActivationChanged(bool wasActive)
+		{
+			if (wasActive && !activeInHierarchy)
 				Deactivate(this);
-			else if (!was && activeInHierarchy)
+			else if (!wasActive && activeInHierarchy)
 				Activate(this);
 		}
 

@@ -60,10 +60,7 @@ namespace UnityEngine
 		{
 			var wasActive = gameObject.activeInHierarchy;
 			SetParentSilently(newParent, worldPositionStays);
-			if (wasActive && !gameObject.activeInHierarchy)
-				GameObject.Deactivate(gameObject);
-			else if (!wasActive && gameObject.activeInHierarchy)
-				GameObject.Activate(gameObject);
+			gameObject.OnActivationChanged(wasActive);
 		}
 
 		internal void SetParentSilently(Transform newParent, bool worldPositionStays)
@@ -79,8 +76,6 @@ namespace UnityEngine
 				rotation = worldRotation;
 			}
 		}
-
-		internal virtual Transform Clone() => new Transform { localPosition = localPosition, localRotation = localRotation, localScale = localScale };
 	}
 
 	public class RectTransform : Transform
@@ -107,6 +102,6 @@ namespace UnityEngine
 				sizeDelta.y = size;
 		}
 
-		internal override Transform Clone() => new RectTransform { localPosition = localPosition, localRotation = localRotation, localScale = localScale, sizeDelta = sizeDelta };
+		internal RectTransform Clone() => new RectTransform { localPosition = localPosition, localRotation = localRotation, localScale = localScale, sizeDelta = sizeDelta };
 	}
 }
