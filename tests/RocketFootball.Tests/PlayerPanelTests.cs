@@ -114,6 +114,10 @@ namespace RocketFootball.Tests
 			Assert.Contains("\"20.00 EUR\"", screen.Show(P1 + "Balance/Text"));
 			Assert.Contains("event OnLocalBalanceChange 1 3000", screen.Run("wait 0.3"));
 			Assert.Equal("\"30.00 EUR\"", screen.Show(P1 + "Balance/Text"));
+
+			// a count-up that starts while the last one still tints the text fades back to the text's own colour
+			screen.Run("set P1Balance 4000\nevent OnP1BalanceUpAnim\nwait 0.1\nset P1Balance 5000\nevent OnP1BalanceUpAnim\nwait 1");
+			Assert.Equal("\"50.00 EUR\"", screen.Show(P1 + "Balance/Text"));
 		}
 
 		[Fact]

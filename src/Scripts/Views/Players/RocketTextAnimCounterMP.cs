@@ -12,6 +12,7 @@ namespace RocketGame.UI.Players
 
 		private long _value;
 		private string _currency;
+		private Color _textColor;
 		private CPath _colorPath;
 		private CPath _scalePath;
 
@@ -32,9 +33,10 @@ namespace RocketGame.UI.Players
 
 		public void ColorAnim(float time)
 		{
-			var color = _text.color;
+			if (_colorPath is not { IsPlaying: true })
+				_textColor = _text.color;
 			_colorPath?.StopPath();
-			_colorPath = CreateNewPath().EasingLinear(time, 0f, 1f, f => _text.color = Color.Lerp(_animColor, color, f));
+			_colorPath = CreateNewPath().EasingLinear(time, 0f, 1f, f => _text.color = Color.Lerp(_animColor, _textColor, f));
 		}
 
 		public void ScaleAnim(float timeUp, float timeStay, float timeDown, float scale)
