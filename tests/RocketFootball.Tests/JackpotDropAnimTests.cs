@@ -163,6 +163,9 @@ namespace RocketFootball.Tests
 			Assert.Equal("pos=(207.58, -157.89, -4.74) scale=(0.8, 0.8, 0.8)", screen.Show(Ball));
 			screen.Run("wait 0.5");
 			Assert.Empty(Lines(screen, "Drops/"));
+			// player 9 has no anchor: no ball and no kick
+			Assert.Equal("", screen.Run("event OnBallDrop 9\nwait 0.1"));
+			Assert.Empty(Lines(screen, "Drops/"));
 		}
 
 		[Fact]

@@ -10,6 +10,7 @@ namespace RocketFootball.Drop
         [SerializeField] private string _soundOnStart;
 
         private int _playerIndex;
+        private Transform _anchor;
 
         public override float MoveTime => FootballCfg.TimeBallFly;
 
@@ -20,20 +21,20 @@ namespace RocketFootball.Drop
 
         public void PlayMove()
         {
-            var anchor = Model.Get<Transform>(_playerIndex.Field("BallAnchor"));
-            if (!anchor)
+            _anchor = Model.Get<Transform>(_playerIndex.Field("BallAnchor"));
+            if (!_anchor)
             {
                 Destroy(gameObject);
                 return;
             }
 
-            PlayMoveAnim(anchor, null, null);
+            PlayMoveAnim(_anchor, null, null);
             Path.Action(() => Destroy(gameObject));
         }
 
         public void OnStart()
         {
-            if (!string.IsNullOrEmpty(_soundOnStart))
+            if (_anchor && !string.IsNullOrEmpty(_soundOnStart))
             {
                 Model.EventManager.Invoke("OnSoundManagerPlay", _soundOnStart);
             }
