@@ -31,7 +31,7 @@ namespace RocketFootball.Example
 		private readonly Dictionary<Transform, Vector3> _builtPositions = new Dictionary<Transform, Vector3>();
 		private object[] _hostArgs;
 
-		public ScreenHost(int playersCount, TextWriter output)
+		public ScreenHost(int playersCount, TextWriter output, bool rocket = false)
 		{
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			_out = output;
@@ -40,7 +40,7 @@ namespace RocketFootball.Example
 			Model.EventManager.Invoked += OnEventInvoked;
 			Model.Set("PlayersCount", (long)playersCount);
 			Model.Set("ActivePlayerIndexes", Enumerable.Range(1, playersCount).ToList());
-			Screen = new GameScreen(playersCount);
+			Screen = new GameScreen(playersCount, rocket);
 			for (var i = 1; i <= playersCount; i++)
 			{
 				var player = Screen.Players[i - 1];

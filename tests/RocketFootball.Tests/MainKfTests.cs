@@ -9,7 +9,7 @@ namespace RocketFootball.Tests
 		[Fact]
 		public void TicksToTheServerKfInPlayAndShowsTheWinKf()
 		{
-			var screen = new TestScreen();
+			var screen = new TestScreen(rocket: true);
 			screen.Run("state Bet 100 10\nwait 0.1");
 			Assert.Null(screen.Show(Kf));
 
@@ -25,7 +25,7 @@ namespace RocketFootball.Tests
 		[Fact]
 		public void KfUnderOneShowsOneAndTickTimeSetsTheTickLength()
 		{
-			var screen = new TestScreen();
+			var screen = new TestScreen(rocket: true);
 			screen.Run("set TickTime 1000\nstate Play 100\nwait 0.1\nstate Play 300\nwait 0.5");
 			Assert.Contains(">2</mspace>.<mspace=23.76>00x", screen.Show(Kf));
 
@@ -36,7 +36,7 @@ namespace RocketFootball.Tests
 		[Fact]
 		public void HyperSpeedRunsTowardsTheModelKfWithinTheStateTime()
 		{
-			var screen = new TestScreen();
+			var screen = new TestScreen(rocket: true);
 			screen.Run("state Play 400 4\nset HyperSpeedState true\nwait 1");
 			Assert.Contains(">1</mspace>.<mspace=23.76>18x", screen.Show(Kf));
 			screen.Run("wait 3.5");
@@ -46,7 +46,7 @@ namespace RocketFootball.Tests
 		[Fact]
 		public void OffsetAnimPlaysOnceARound()
 		{
-			var screen = new TestScreen();
+			var screen = new TestScreen(rocket: true);
 			screen.Run("state Play 150\nset NeedMainKfOffset true\nwait 0.1");
 			Assert.StartsWith("anim=", screen.Show("RocketKf/OffsetAnim"));
 			screen.Run("wait 0.5\nset NeedMainKfOffset false\nset NeedMainKfOffset true\nwait 0.1");

@@ -12,9 +12,9 @@ namespace RocketFootball.Tests
 	{
 		private readonly StringWriter _out = new StringWriter();
 
-		public TestScreen(int playersCount = 2)
+		public TestScreen(int playersCount = 2, bool rocket = false)
 		{
-			Host = new ScreenHost(playersCount, _out);
+			Host = new ScreenHost(playersCount, _out, rocket);
 		}
 
 		public ScreenHost Host { get; }
