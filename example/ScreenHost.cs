@@ -76,6 +76,10 @@ namespace RocketFootball.Example
 			{
 				_out.WriteLine($"bad command: {line.Trim()} ({e.Message})");
 			}
+			catch (Exception e)
+			{
+				LogException(e);
+			}
 		}
 
 		private void Execute(string[] words)
@@ -166,7 +170,7 @@ namespace RocketFootball.Example
 			return new PEventJackpot
 			{
 				JackpotId = ulong.Parse(parts[0]), JackpotName = parts[1], Order = uint.Parse(parts[2]),
-				JpType = Enum.Parse<PEventJackpotType>(parts[3]), MinBet = ulong.Parse(parts[4])
+				JpType = Enum.Parse<PEventJackpotType>(parts[3]), MinBet = ulong.Parse(parts[4]), Accumulate = parts.Length > 5 ? ulong.Parse(parts[5]) : 0UL
 			};
 		}
 
@@ -176,19 +180,37 @@ namespace RocketFootball.Example
 			Model.EventManager.Invoke(name, args);
 		}
 
-		// what the project sends to parts outside it (sounds, balance stats, effects) is printed
+		// what the project sends to parts outside it (sounds, balance stats, effects) is printed; the host's own
+		// invocation comes first and is skipped once
 		private void OnEventInvoked(string name, object[] args)
 		{
-			if (ReferenceEquals(args, _hostArgs) || name.EndsWith("Changed"))
+			if (ReferenceEquals(args, _hostArgs))
+			{
+				_hostArgs = null;
+				return;
+			}
+			if (name.EndsWith("Changed"))
 				return;
 			_out.WriteLine(name == "OnSoundManagerPlay" ? $"sound {args[0]}" : $"event {string.Join(" ", args.Prepend(name))}");
 		}
 
-		private static void RunFrames(int count)
+		// as Unity does, an exception that a callback throws is logged and the next frame runs
+		private void RunFrames(int count)
 		{
 			for (var i = 0; i < count; i++)
-				EngineLoop.RunFrame(FrameTime);
+			{
+				try
+				{
+					EngineLoop.RunFrame(FrameTime);
+				}
+				catch (Exception e)
+				{
+					LogException(e);
+				}
+			}
 		}
+
+		private void LogException(Exception e) => _out.WriteLine($"log exception: {e.GetType().Name}: {e.Message}");
 
 		private string PathOf(Transform transform) =>
 			transform.parent == null ? "" : transform.parent.parent == null ? transform.name : PathOf(transform.parent) + "/" + transform.name;

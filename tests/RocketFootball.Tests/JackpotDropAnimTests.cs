@@ -23,14 +23,14 @@ namespace RocketFootball.Tests
 		public void BarOrdersItemsPutsGlobalInTheMiddleAndShowsAGlobalWin()
 		{
 			var screen = new TestScreen();
-			screen.Run("jackpots 4:Major:4:Default:0 1:Mega:1:Global:0 5:Grand:5:Remote:0 2:Mini:2:Default:500 3:Minor:3:Default:0\nwait 0.1");
+			screen.Run("jackpots 4:Major:4:Default:0:2500 1:Mega:1:Global:0 5:Grand:5:Remote:0 2:Mini:2:Default:500 3:Minor:3:Default:0\nwait 0.1");
 			Assert.Equal(new[] { "\"Mini\"", "\"Minor\"", "\"Mega\"", "\"Major\"", "\"Grand\"" }, Texts(screen, "Jackpot(Clone)/Name: "));
 			Assert.True(Model.GetBool("MinBetPanelActive"));
 
 			var output = screen.Run("jackpot-win 3 12345 global Shop1\nwait 0.1");
 			Assert.Contains("sound jackpot_global", output);
 			Assert.Matches(@"event OnJackpotStarNeedFly \(0, 450, 0\) .*""3"".* Shop1 \S+ 12345", output);
-			Assert.Equal(new[] { "\"0.00\"", "\"123.45\"", "\"0.00\"", "\"0.00\"", "\"0.00\"" }, Texts(screen, "Jackpot(Clone)/Value: "));
+			Assert.Equal(new[] { "\"0.00\"", "\"123.45\"", "\"0.00\"", "\"25.00\"", "\"0.00\"" }, Texts(screen, "Jackpot(Clone)/Value: "));
 		}
 
 		[Fact]
@@ -172,6 +172,7 @@ namespace RocketFootball.Tests
 		public void FootballerStatesSendTheMovingEvents()
 		{
 			var screen = new TestScreen();
+			screen.Run("event OnStartTrickTime");
 			Assert.Equal("event OnRocketFootballCharStartMoving", screen.Run("anim Run").Trim());
 			Assert.Equal("event OnRocketFootballCharStopMoving", screen.Run("anim Idle").Trim());
 			Assert.Equal("", screen.Run("anim Kick"));

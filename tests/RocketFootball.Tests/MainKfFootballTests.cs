@@ -39,6 +39,8 @@ namespace RocketFootball.Tests
 		public void BouncesPlayOnlyInPlayAndWinTurnsTheEffectToTheLoseColour()
 		{
 			var screen = new TestScreen();
+			// with no state yet the bounce throws; the screen logs it and goes on
+			Assert.StartsWith("log exception: NullReferenceException", screen.Run("event OnBallBounce"));
 			screen.Run("state Bet 100\nevent OnBallBounce\nwait 0.1");
 			Assert.Equal("image color=RGBA(0.2, 0.8, 1, 0)", screen.Show("FootballKf/BounceEffect"));
 
