@@ -63,6 +63,9 @@ namespace RocketFootball.Tests
 			Assert.EndsWith("animator Show=False", screen.Show(At(Ready, 3, "/Cashier")));
 			screen.Run("wait 0.1");
 			Assert.Null(screen.Show(At(Ready, 3, "/Cashier")));
+
+			screen.Run("set P3NewBallShow true\nset P3NewBallShow false\nwait 0.2\nset P3NewBallShow true\nwait 0.5");
+			Assert.Equal("scale=(0.69, 0.69, 0.69) animator Show=True", screen.Show(At(Ready, 3, "/Cashier")));
 		}
 
 		[Fact]
@@ -100,6 +103,9 @@ namespace RocketFootball.Tests
 			Assert.NotNull(screen.Show(At(Ready, 1, "/PromoBonus")));
 			screen.Run("wait 0.1");
 			Assert.Null(screen.Show(At(Ready, 1, "/PromoBonus")));
+			Assert.NotNull(screen.Show(At(Ready, 2, "/PromoBonus")));
+
+			screen.Run($"send {At(Ready, 2, "/PromoBonus")} OnHide\nwait 0.2\nset P2NewBallShow false\nset P2NewBallShow true\nwait 0.5");
 			Assert.NotNull(screen.Show(At(Ready, 2, "/PromoBonus")));
 		}
 

@@ -64,6 +64,7 @@ namespace RocketFootball.Animations
 
         public void Show()
         {
+            Path = null;
             transform.localScale = GetScaleFactor();
             gameObject.SetActive(true);
             _animator.SetTrigger(s_Show);

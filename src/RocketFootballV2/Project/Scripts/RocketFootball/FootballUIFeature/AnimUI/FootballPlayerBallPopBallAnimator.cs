@@ -68,6 +68,7 @@ namespace RocketFootball.Animations
 
         public void Show()
         {
+            Path = null;
             transform.localScale = GetScaleFactor();
             gameObject.SetActive(true);
             _animator.SetBool(s_Show, true);
