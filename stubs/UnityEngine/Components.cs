@@ -132,6 +132,16 @@ namespace UnityEngine
 	{
 		private readonly SortedDictionary<string, float> _floats = new SortedDictionary<string, float>();
 
+		public Material()
+		{
+		}
+
+		public Material(Material source)
+		{
+			name = source.name;
+			_floats = new SortedDictionary<string, float>(source._floats);
+		}
+
 		public IReadOnlyDictionary<string, float> floats => _floats;
 
 		public void SetFloat(string name, float value) => _floats[name] = value;

@@ -91,6 +91,8 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
+			if (obj is Material)
+				obj.destroyed = true;
 			if (obj is not GameObject gameObject || gameObject.destroyed)
 				return;
 			gameObject.SetActive(false);

@@ -3,7 +3,7 @@ namespace UnityEngine.UI
 {
 	public class Graphic : Behaviour
 	{
-		private Material _material;
+		[SerializeField] private Material _material;
 
 		public Color color = Color.white;
 

@@ -215,6 +215,13 @@ namespace RocketFootball.Tests
 			Assert.Equal("image _GlowPower=0.2", screen.Show("PitchGlow"));
 			screen.Run("wait 0.5167");
 			Assert.Equal("image _GlowPower=0.61", screen.Show("PitchGlow"));
+
+			// a copy shares the image's material, as a prefab's copies do; each animates its own
+			var glow = screen.Host.Screen.Root.transform.Find("PitchGlow");
+			UnityEngine.Object.Instantiate(glow.gameObject, glow.parent);
+			screen.Run("wait 0.4833");
+			Assert.Equal("image _GlowPower=1", screen.Show("PitchGlow"));
+			Assert.Equal("image _GlowPower=0.59", screen.Show("PitchGlow(Clone)"));
 		}
 	}
 }

@@ -19,12 +19,18 @@ namespace RocketFootball.UI.MaterialAnim
         private void Awake()
         {
             _image = GetComponent<Image>();
+            _image.material = new Material(_image.material);
 
             Path = EasingPath.EasingLinear(new CPath(true), _time, 0, 1, (progress) =>
             {
                 var valueProgress = _curve.Evaluate(progress);
                 SetMaterialValue(Mathf.Lerp(_startValue, _endValue, valueProgress));
             });
+        }
+
+        private void OnDestroy()
+        {
+            Destroy(_image.material);
         }
 
         private void SetMaterialValue(float value)
