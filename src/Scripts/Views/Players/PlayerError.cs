@@ -19,7 +19,7 @@ namespace RocketGame.UI.Players
 			set
 			{
 				if(_index == value) return;
-				if(_index > 0) UnBind();
+				if(_index >= 0) UnBind();
 				_index = value;
 				Bind();
 			}
