@@ -17,14 +17,14 @@ namespace RocketGame.UI.State
 		protected override void SetBetStatus()
 		{
 			SetTextStatus(StatusTime < 1000
-					? Text.Get("app.game.phase_bet", new TextFormatTime($"00:{StatusTime:D2}"))
+					? Text.Get("app.game.phase_bet", new TextFormatTime($"{StatusTime / 60:D2}:{StatusTime % 60:D2}"))
 					: Text.Get("app.game.phase_bet", new TextFormatTime("")),
 				StateCurrent.Status);
 		}
 
 		protected override void SetLoseStatus()
 		{
-			SetTextStatus(Text.Get("app.game.phase_win", new TextFormatTime($"00:{StatusTime:D2}")),
+			SetTextStatus(Text.Get("app.game.phase_win", new TextFormatTime($"{StatusTime / 60:D2}:{StatusTime % 60:D2}")),
 				StateCurrent.Status);
 		}
 
