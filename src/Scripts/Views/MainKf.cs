@@ -75,16 +75,16 @@ namespace RocketGame.UI.State
 			if (_turbo)
 			{
 				Path = null;
-				var c = _turboCurrentTime + (((Time.time - _turboCurrentTime) * _turboRate));
+				var time = _turboCurrentTime + (((Time.time - _turboCurrentTime) * _turboRate));
 
-				var t = Math.Max((long)CalcKf(c, _turboStartTime), 100);
-				if (t >= _turboTargetKf)
+				var kf = Math.Max((long)CalcKf(time, _turboStartTime), 100);
+				if (kf >= _turboTargetKf)
 				{
 					_turbo = false;
-					t = _turboTargetKf;
+					kf = _turboTargetKf;
 				}
 
-				CurrentValue = t;
+				CurrentValue = kf;
 				SetTextKf(Text.Get("app.values.format.kf", new TextFormatValue(CurrentValue)));
 			}
 		}
@@ -181,11 +181,11 @@ namespace RocketGame.UI.State
 				var mwState = StateModel;
 				
 				var currentStateTime = mwState.EndTime - mwState.CurrentTime;
-				var targetKfTIme = CalcTimeFromKf(mwState.KfValue);
-				var cv = CalcTimeFromKf(CurrentValue);
+				var targetKfTime = CalcTimeFromKf(mwState.KfValue);
+				var currentKfTime = CalcTimeFromKf(CurrentValue);
 
-				var kfDiff = targetKfTIme - cv;
-				_turboRate = ((float)kfDiff / (float)currentStateTime);
+				var kfTimeDiff = targetKfTime - currentKfTime;
+				_turboRate = ((float)kfTimeDiff / (float)currentStateTime);
 
 				_turboStartTime = Time.time - ((float)CalcTimeFromKf(CurrentValue) / 1000f);
 				_turboCurrentTime = Time.time;

@@ -28,9 +28,9 @@ namespace RocketGame.UI.Players
 
 		protected abstract string Currency { get; }
 		protected abstract long Balance { get; }
-		protected abstract bool OuterBalanceBalanceBlock { get; }
+		protected abstract bool OuterBalanceUpdateBlock { get; }
 
-		private bool BalanceUpdateBlock => OuterBalanceBalanceBlock || _localBalanceUpdateBlock;
+		private bool BalanceUpdateBlock => OuterBalanceUpdateBlock || _localBalanceUpdateBlock;
 
 		protected override void BindOnStart()
 		{

@@ -26,7 +26,7 @@ namespace RocketGame.UI.Players
 
 		protected override long Balance => Model.GetLong(CommonUtils.Field(Index, "Balance"));
 		protected override string Currency => Model.GetString(CommonUtils.Field(Index, "Currency"));
-		protected override bool OuterBalanceBalanceBlock => Model.GetBool(CommonUtils.Field(Index, "BalanceUpdateBlock"));
+		protected override bool OuterBalanceUpdateBlock => Model.GetBool(CommonUtils.Field(Index, "BalanceUpdateBlock"));
 		private int _index = -1;
 
 		protected override void SendStatsChangeBalance(long newBalance)

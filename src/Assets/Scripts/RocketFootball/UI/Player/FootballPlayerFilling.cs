@@ -42,14 +42,14 @@ namespace RocketFootball.UI.Player
                 public CanvasGroup alpha;
 
                 private List<EPilotPlayerStateType> _currentTypes = new List<EPilotPlayerStateType>();
-                private EPilotPlayerStateType _cashedType;
+                private EPilotPlayerStateType _cachedType;
                 private bool _needShowBall = false;
 
                 public void SetState(EPilotPlayerStateType panelType)
                 {
                         if (panelType != EPilotPlayerStateType.NewBall)
                         {
-                                _cashedType = panelType;    
+                                _cachedType = panelType;    
 
                                 if (_needShowBall)
                                 {
@@ -128,7 +128,7 @@ namespace RocketFootball.UI.Player
                         }
                         else
                         {
-                                SetState(_cashedType);   
+                                SetState(_cachedType);   
                         }
                 }
         }
