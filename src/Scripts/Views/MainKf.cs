@@ -75,7 +75,7 @@ namespace RocketGame.UI.State
 			if (_turbo)
 			{
 				Path = null;
-				var time = _turboCurrentTime + (((Time.time - _turboCurrentTime) * _turboRate));
+				var time = _turboCurrentTime + (Time.time - _turboCurrentTime) * _turboRate;
 
 				var kf = Math.Max((long)CalcKf(time, _turboStartTime), 100);
 				if (kf >= _turboTargetKf)
@@ -185,12 +185,12 @@ namespace RocketGame.UI.State
 				var currentKfTime = CalcTimeFromKf(CurrentValue);
 
 				var kfTimeDiff = targetKfTime - currentKfTime;
-				_turboRate = ((float)kfTimeDiff / (float)currentStateTime);
+				_turboRate = (float)kfTimeDiff / currentStateTime;
 
-				_turboStartTime = Time.time - ((float)CalcTimeFromKf(CurrentValue) / 1000f);
+				_turboStartTime = Time.time - CalcTimeFromKf(CurrentValue) / 1000f;
 				_turboCurrentTime = Time.time;
 
-				_turboEndTime = _turboCurrentTime + ((float)currentStateTime / 1000f);
+				_turboEndTime = _turboCurrentTime + currentStateTime / 1000f;
 
 				_turboTargetKf = mwState.KfValue;
 				_turbo = true;

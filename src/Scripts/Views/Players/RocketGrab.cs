@@ -47,7 +47,7 @@ namespace RocketGame.UI.Players
 			if (_stateCurrent != EPilotPlayerStateType.Play || PilotBet == null) return;
 			var asKf = Math.Max(100L, Model.GetLong("MainKfView", 100L));
 			var grab = GameUtils.FormatValue((PilotBet.Bet * asKf) / 100);
-			_textAutoSizer.SetText(Text.Get("app.game.grab", GameUtils.FormatMonospace(grab, ((int) ( _textAutoSizer.PreferredSize * 0.66f)))));
+			_textAutoSizer.SetText(Text.Get("app.game.grab", GameUtils.FormatMonospace(grab, (int)(_textAutoSizer.PreferredSize * 0.66f))));
 		}
 
 		private void RefreshInNextFrame()

@@ -92,8 +92,7 @@ namespace RocketFootball.UI.Jp
                                 return;
                         }
 
-                        bool flag = newList.Any((PEventJackpot i) => i.MinBet != 0L);
-                        Model.Set("MinBetPanelActive", flag);
+                        Model.Set("MinBetPanelActive", newList.Any(i => i.MinBet != 0L));
                         
                         
                         RefreshList(newList);
