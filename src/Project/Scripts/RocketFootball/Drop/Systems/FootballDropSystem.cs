@@ -36,7 +36,7 @@ namespace RocketFootball.Drop
             var currentPos = transform.position + Vector3.up * offsetY;
             var anchorPos = anchor.position;
 
-            var moveTime = Mathf.Min(MoveTime * ((anchorPos - currentPos).magnitude / MOVE_TIME_DIFF), 0.95f);
+            var moveTime = Mathf.Min(MoveTime * ((anchorPos - currentPos).magnitude / MOVE_TIME_DIFF), FootballCfg.TimeManFlyMax);
 
             var cfg = _scaleOnStartAnim.CFG;
             cfg.TimeAnim = moveTime * SCALE_ANIM_TIME_MULT;
@@ -77,7 +77,7 @@ namespace RocketFootball.Drop
     public class FootballDropPlayer : AFootballDrop
     {
         //time to spawn
-        public override float MoveTime => 0.65f;
+        public override float MoveTime => FootballCfg.TimeManFly;
         
         [SerializeField] protected RocketTextAnimCounterMP tWin;
         [SerializeField] protected Image playerIcon;
